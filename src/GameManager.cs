@@ -28,7 +28,6 @@ public class GameManager : MonoBehaviour
     public GameObject	ActiveCar;
 
     public Material[] SkyBoxes;
-    int a;
     // Use this for initialization
     void Start()
     {
@@ -71,8 +70,7 @@ public class GameManager : MonoBehaviour
 
         Debug.Log(levelno);
        
-            a=0;
-            SkyBoxFun(a);
+            SkyBoxFun(0);
             EnvFun();
         }
 
